@@ -152,7 +152,7 @@ namespace LI_Communicator
             {
                 StringBuilder sb = new StringBuilder();
                 // Only the entry named by option takes its field value; the other lines are copied
-                // or rebuilt from fields.
+                // from the file.
                 String[] temp = System.IO.File.ReadAllLines(curDirectory + "\\settings.ini");
                 if (option == "firmware")
                 {
@@ -168,7 +168,7 @@ namespace LI_Communicator
                         }
                         if (s.Contains("comPort="))
                         {
-                            sb.Append("comPort=" + comPort + "\r\n");
+                            sb.Append(s + "\r\n");
                         }
                         if (s.Contains("useStatic="))
                         {
@@ -192,7 +192,7 @@ namespace LI_Communicator
                         }
                         if (s.Contains("comPort="))
                         {
-                            sb.Append("comPort=" + comPort + "\r\n");
+                            sb.Append(s + "\r\n");
                         }
                         if (s.Contains("useStatic="))
                         {
@@ -217,8 +217,6 @@ namespace LI_Communicator
                         {
                             sb.Append(s + "\r\n");
                         }
-                        // Only the static branch copies the comPort line from the file rather than
-                        // from the field.
                         if (s.Contains("useStatic="))
                         {
                             sb.Append("useStatic=" + useStaticChecked + "\r\n");
