@@ -125,7 +125,10 @@ namespace LI_Communicator
         {
             comPort = (String)comPortComboBox.SelectedItem;
             new Startup(comPort, curDirectory);
-            showDevicePort();
+            if (useStaticCheckBox.Checked)
+            {
+                showDevicePort();
+            }
         }
 
         private void useStaticCheckBox_CheckedChanged(object sender, EventArgs e)

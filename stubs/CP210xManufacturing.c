@@ -29,6 +29,11 @@ static int readBridge(void)
         && sscanf(device, "%x:%x:%63s", &bridge.vid, &bridge.pid, bridge.serial) == 3;
 }
 
+static int isOpen(void *handle)
+{
+    return handle == &bridge && bridge.open;
+}
+
 int CP210x_GetNumDevices(unsigned int *numDevices)
 {
     *numDevices = readBridge() ? 1 : 0;
@@ -48,7 +53,7 @@ int CP210x_Open(unsigned int deviceNum, void **handle)
 
 int CP210x_GetDeviceVid(void *handle, unsigned short *vid)
 {
-    if (handle != &bridge || !bridge.open)
+    if (!isOpen(handle))
     {
         return STATUS_INVALID_HANDLE;
     }
@@ -58,7 +63,7 @@ int CP210x_GetDeviceVid(void *handle, unsigned short *vid)
 
 int CP210x_GetDevicePid(void *handle, unsigned short *pid)
 {
-    if (handle != &bridge || !bridge.open)
+    if (!isOpen(handle))
     {
         return STATUS_INVALID_HANDLE;
     }
@@ -69,7 +74,7 @@ int CP210x_GetDevicePid(void *handle, unsigned short *pid)
 /* Writes the serial number as a NUL-terminated ASCII string; length gets its byte count. */
 int CP210x_GetDeviceSerialNumber(void *handle, void *serialNumber, unsigned char *length, int convertToASCII)
 {
-    if (handle != &bridge || !bridge.open)
+    if (!isOpen(handle))
     {
         return STATUS_INVALID_HANDLE;
     }
@@ -80,7 +85,7 @@ int CP210x_GetDeviceSerialNumber(void *handle, void *serialNumber, unsigned char
 
 int CP210x_Close(void *handle)
 {
-    if (handle != &bridge || !bridge.open)
+    if (!isOpen(handle))
     {
         return STATUS_INVALID_HANDLE;
     }
