@@ -96,11 +96,12 @@ namespace LI_Communicator
         /// </summary>
         private void ReadPaths()
         {
+            TextReader file = null;
             try
             {
                 // Values are taken by position, not by key. Lines 1 to 4 must stay in the order
                 // CreateINI writes them: firmware, voice, port, static.
-                TextReader file = new StreamReader(curDirectory + "\\settings.ini");
+                file = new StreamReader(curDirectory + "\\settings.ini");
                 String firmwareLine = file.ReadLine();
                 String voiceLine = file.ReadLine();
                 String comPortLine = file.ReadLine();
@@ -113,13 +114,19 @@ namespace LI_Communicator
                 voicePath = voiceLine.Substring(voiceLine.IndexOf("=") + 1, voiceLine.Length - (voiceLine.IndexOf("=") + 1));
                 comPort = comPortLine.Substring(comPortLine.IndexOf("=") + 1, comPortLine.Length - (comPortLine.IndexOf("=") + 1));
                 useStaticChecked = useStaticLine.Substring(useStaticLine.IndexOf("=") + 1, useStaticLine.Length - (useStaticLine.IndexOf("=") + 1));
-                file.Close();
             }
             catch(FileNotFoundException)
             {
                 CreateINI();
             }
             catch (Exception) { }
+            finally
+            {
+                if (file != null)
+                {
+                    file.Close();
+                }
+            }
         }
 
         /// <summary>
