@@ -60,30 +60,30 @@ namespace LI_Communicator
         public void getRegistryValue()
         {
             String baseKey = @"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Enum\USB\";
-            String vidpidSN_mi00_array;
-            String vidpidSN_array;
+            String vidpidSN_mi00_path;
+            String vidpidSN_path;
 
             // The interface path (Mi_00) is tried first and the plain device path second. Each
             // path ends in the key that holds PortName.
-            vidpidSN_mi00_array = "VID_" + deviceVid + "&" + "PID_" + devicePid + @"&Mi_00\" + deviceSerialNum + @"_00\Device Parameters\";
-            vidpidSN_array = "VID_" + deviceVid + "&" + "PID_" + devicePid + @"\" + deviceSerialNum + @"\Device Parameters\";
+            vidpidSN_mi00_path = "VID_" + deviceVid + "&" + "PID_" + devicePid + @"&Mi_00\" + deviceSerialNum + @"_00\Device Parameters\";
+            vidpidSN_path = "VID_" + deviceVid + "&" + "PID_" + devicePid + @"\" + deviceSerialNum + @"\Device Parameters\";
 
             // The value stays null if neither key or PortName exists, since Registry.GetValue
             // returns the given default then.
             registryValue = null;
             try
             {
-                registryValue = (String)Microsoft.Win32.Registry.GetValue(baseKey + vidpidSN_mi00_array, "PortName", null);
+                registryValue = (String)Microsoft.Win32.Registry.GetValue(baseKey + vidpidSN_mi00_path, "PortName", null);
 
                 if (registryValue == null)
-                    registryValue = (String)Microsoft.Win32.Registry.GetValue(baseKey + vidpidSN_array, "PortName", null);
+                    registryValue = (String)Microsoft.Win32.Registry.GetValue(baseKey + vidpidSN_path, "PortName", null);
             }
             catch (Exception)
             {
                 // After an exception, only the plain device path is tried.
                 try
                 {
-                    registryValue = (String)Microsoft.Win32.Registry.GetValue(baseKey + vidpidSN_array, "PortName", null);
+                    registryValue = (String)Microsoft.Win32.Registry.GetValue(baseKey + vidpidSN_path, "PortName", null);
                 }
                 catch (Exception) { }
             }
