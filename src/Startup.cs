@@ -39,10 +39,10 @@ namespace LI_Communicator
             comPort = port;
             StringBuilder sbIni = new StringBuilder();
 
-            String[] temp = File.ReadAllLines(this.curDirectory + "\\settings.ini");
+            String[] iniLines = File.ReadAllLines(this.curDirectory + "\\settings.ini");
             // Lines keep the order they have in the file, and a line holding none of the four keys
             // is left out of the rewrite.
-            foreach (String s in temp)
+            foreach (String s in iniLines)
             {
                 if (s.Contains("firmwarePath="))
                 {
@@ -160,10 +160,10 @@ namespace LI_Communicator
                 StringBuilder sb = new StringBuilder();
                 // Only the entry named by option takes its field value; the other lines are copied
                 // from the file.
-                String[] temp = System.IO.File.ReadAllLines(curDirectory + "\\settings.ini");
+                String[] iniLines = System.IO.File.ReadAllLines(curDirectory + "\\settings.ini");
                 if (option == "firmware")
                 {
-                    foreach (String s in temp)
+                    foreach (String s in iniLines)
                     {
                         if (s.Contains("firmwarePath="))
                         {
@@ -187,7 +187,7 @@ namespace LI_Communicator
                 }
                 else if (option == "voice")
                 {
-                    foreach (String s in temp)
+                    foreach (String s in iniLines)
                     {
                         if (s.Contains("firmwarePath="))
                         {
@@ -210,7 +210,7 @@ namespace LI_Communicator
                 }
                 else if (option == "static")
                 {
-                    foreach (String s in temp)
+                    foreach (String s in iniLines)
                     {
                         if (s.Contains("firmwarePath="))
                         {
