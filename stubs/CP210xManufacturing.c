@@ -78,7 +78,7 @@ int CP210x_GetDeviceSerialNumber(void *handle, void *serialNumber, unsigned char
     {
         return STATUS_INVALID_HANDLE;
     }
-    strcpy((char *)serialNumber, bridge.serial);
+    strcpy(serialNumber, bridge.serial);
     *length = (unsigned char)strlen(bridge.serial);
     return STATUS_OK;
 }
