@@ -25,7 +25,7 @@ namespace LI_Communicator
             Stopwatch clock = Stopwatch.StartNew();
             Application.Run(splash);
             watchdog.Stop();
-            Assert.True(clock.ElapsedMilliseconds < 10000);
+            Assert.True(clock.ElapsedMilliseconds < watchdog.Interval);
 
             using (LI_Communicator window = new LI_Communicator())
             {
